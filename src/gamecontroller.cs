@@ -534,7 +534,7 @@ public class gamecontroller : MonoBehaviour
                 Analytics.CustomEvent("lastLevelCompleted", testEvent);
             }
 
-			PlayerPrefs.SetInt ("lastLevelCompleted", currentLevel);
+			PlayerPrefs.SetInt ("lastLevelCompleted", lastLevelCompleted);
 			currentLevel++;
             running = false;
 
@@ -549,7 +549,7 @@ public class gamecontroller : MonoBehaviour
 
 			PlayerPrefs.Save ();
 
-            if (currentLevel == 7 || currentLevel == 13 || currentLevel == 16)
+            if (currentLevel == 7 || currentLevel == 13 || currentLevel >= 16)
             {
                 currentDress = 0;
                 IEnumerator tmp = this.changeWindowsTemplateSequence(curtainActions.GO_HOME, 3f);

@@ -102,8 +102,8 @@ public class musicController : MonoBehaviour
         randomSong2.volume = 1f;
         randomSong3.volume = 1f;
 
-        // The second loop uses the B tracks at 0.4 volume; StartNewMusic always resets the loop to
-        // 1.
+        // The second loop uses the B tracks at 0.4 volume; StartNewMusic sets the loop from the
+        // level in single player and to 1 in multiplayer.
         if (currentMusicLoop == 2) {
             randomSong1 = songB1;
             randomSong2 = songB2;
@@ -289,7 +289,7 @@ public class musicController : MonoBehaviour
     }
 
     public void StartNewMusic(bool isMultiplayer) {
-        currentMusicLoop = 1;
+        currentMusicLoop = isMultiplayer ? 1 : gameController.levels.GetComponent<LevelManager>().game_levels[gameController.currentLevel].musicLoop;
         playMusic();
     }
 }

@@ -399,14 +399,14 @@ public class windowAuto : MonoBehaviour {
             else
             {
                 var extraThingTop = gamecontroller.GetComponent<gamecontroller>().randomExtraThingTop();
-                while (extraThingTop == gamecontroller.GetComponent<gamecontroller>().thingWinner)
+                while (extraThingTop == gamecontroller.GetComponent<gamecontroller>().thingWinnerTop)
                 {
                     extraThingTop = gamecontroller.GetComponent<gamecontroller>().randomExtraThingTop();
                 }
                 thingTop = extraThingTop;
 
                 var extraThingLow = gamecontroller.GetComponent<gamecontroller>().randomExtraThingLow();
-                while (extraThingLow == gamecontroller.GetComponent<gamecontroller>().thingWinner)
+                while (extraThingLow == gamecontroller.GetComponent<gamecontroller>().thingWinnerLow)
                 {
                     extraThingLow = gamecontroller.GetComponent<gamecontroller>().randomExtraThingLow();
                 }
@@ -496,14 +496,14 @@ public class windowAuto : MonoBehaviour {
 				}
 				else {
 					var extraThingTop = gamecontroller.GetComponent<gamecontroller>().randomExtraThingTop();
-					while (extraThingTop == gamecontroller.GetComponent<gamecontroller>().thingWinner)
+					while (extraThingTop == gamecontroller.GetComponent<gamecontroller>().thingWinnerTop)
 					{
 						extraThingTop = gamecontroller.GetComponent<gamecontroller>().randomExtraThingTop();
 					}
 					thingTop = extraThingTop;
 
 					var extraThingLow = gamecontroller.GetComponent<gamecontroller>().randomExtraThingLow();
-					while (extraThingLow == gamecontroller.GetComponent<gamecontroller>().thingWinner)
+					while (extraThingLow == gamecontroller.GetComponent<gamecontroller>().thingWinnerLow)
 					{
 						extraThingLow = gamecontroller.GetComponent<gamecontroller>().randomExtraThingLow();
 					}

@@ -283,14 +283,13 @@ public class windowMultiplayer : MonoBehaviour {
          }
        }else{
          thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
-         // The top and bottom items are compared with the single winning item field, not the top
-         // and bottom winning fields.
-         while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinner){//garante que o extra nao seja o winner
+         // The top and bottom items are compared with the top and bottom winning fields.
+         while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinnerTop){//garante que o extra nao seja o winner
           thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
          }
 
          thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
-         while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinner){//garante que o extra nao seja o winner
+         while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinnerLow){//garante que o extra nao seja o winner
           thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
          }
 
@@ -305,12 +304,12 @@ public class windowMultiplayer : MonoBehaviour {
          }
        }else{
          thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
-         while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinner){//garante que o extra nao seja o winner
+         while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinnerTop){//garante que o extra nao seja o winner
            thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
          }
 
          thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
-         while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinner){//garante que o extra nao seja o winner
+         while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinnerLow){//garante que o extra nao seja o winner
            thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
          }
        }
@@ -424,12 +423,12 @@ public class windowMultiplayer : MonoBehaviour {
                 }
             }else{
                 thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
-                while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinner){//garante que o extra nao seja o winner
+                while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinnerTop){//garante que o extra nao seja o winner
                 thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
                 }
 
                 thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
-                while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinner){//garante que o extra nao seja o winner
+                while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p1_thingWinnerLow){//garante que o extra nao seja o winner
                 thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
                 }
             }
@@ -441,11 +440,11 @@ public class windowMultiplayer : MonoBehaviour {
                 }
             }else{
                 thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
-                while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinner){//garante que o extra nao seja o winner
+                while(thingTop == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinnerTop){//garante que o extra nao seja o winner
                 thingTop = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingTop();
                 }
                 thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
-                while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinner){//garante que o extra nao seja o winner
+                while(thingLow == multiplayercontroller.GetComponent<multiplayer>().p2_thingWinnerLow){//garante que o extra nao seja o winner
                 thingLow = multiplayercontroller.GetComponent<multiplayer>().randomExtraThingLow();
                 }
             }

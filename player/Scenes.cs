@@ -424,6 +424,7 @@ public static class Scenes
         match.p2CostumesScreen = Make("p2CostumesScreen", mpView);
 
         retryPop = Make("retryPop", mpView);
+        match.retryPop = retryPop;
         var retry = retryPop.AddComponent<retryView>();
         retry.multiplayercontroller = mpObject;
         retry.viewcontroller = viewObject;

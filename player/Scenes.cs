@@ -78,7 +78,6 @@ public static class Scenes
         var logo = Make("logo");
         logo.AddComponent<GAFBakedMovieClip>();
         var loader = Make("loader").AddComponent<loadNextLevelforClips>();
-        loader.gameObject.AddComponent<AudioSource>();
         loader.logo = logo;
         loader.loading = 1;
     }
@@ -114,7 +113,6 @@ public static class Scenes
         var levels = Make("levels");
         var manager = levels.AddComponent<LevelManager>();
         manager.game_levels = LoadLevels();
-        manager.difficulty_text = levels.AddComponent<Text>();
         game.levels = levels;
 
         game.CurtainL = Animated("CurtainL", null).gameObject;
@@ -123,16 +121,12 @@ public static class Scenes
         game.homeButton.AddComponent<Button>();
         game.crossPromotion = Make("crossPromotion");
         game.crossPromotion.AddComponent<CrossPromotion>();
-        game.progressTimer = Make("progressTimer");
-        game.costumesScreen = Make("costumesScreen");
 
         var viewObject = Make("viewcontroller");
         view = viewObject.AddComponent<viewcontroller>();
         game.viewcontroller = viewObject;
         view.gamecontroller = controller;
         view.crossPromotion = game.crossPromotion.GetComponent<CrossPromotion>();
-        view.stars = Make("stars");
-        view.map = Make("map");
 
         music = BuildMusic();
         game.musiccontroller = music.gameObject;
@@ -181,12 +175,12 @@ public static class Scenes
         score = BuildScore(gameView);
         game.score = score.gameObject;
 
-        var box2 = Make("messageBox", null, false);
-        box2.AddComponent<Animator>();
-        message = box2.AddComponent<messageBox>();
-        message.message = box2.AddComponent<Text>();
+        var messageObject = Make("messageBox", null, false);
+        messageObject.AddComponent<Animator>();
+        message = messageObject.AddComponent<messageBox>();
+        message.message = messageObject.AddComponent<Text>();
         FillMessages(message);
-        game.message_box = box2;
+        game.message_box = messageObject;
 
         var review = Make("reviewController").AddComponent<reviewController>();
         review.gameController = controller;
@@ -296,7 +290,6 @@ public static class Scenes
         s.gamecontroller = game.gameObject;
         s.items_library = library;
         s.particles = go.AddComponent<ParticleSystem>();
-        s.scoreParent = go;
         s.monkey = Make("scoreMonkey", go, false);
         Animated("monkeyArt", s.monkey);
         s.showItemSound = go.AddComponent<AudioSource>();
@@ -355,19 +348,14 @@ public static class Scenes
         var mpObject = Make("multiplayer", null, false);
         match = mpObject.AddComponent<multiplayer>();
         view.multiplayerController = mpObject;
-        match.viewController = view;
         match.multiplayerView = mpView;
         match.library = library.gameObject;
         match.musiccontroller = music.gameObject;
-        match.CurtainL = game.CurtainL;
-        match.CurtainR = game.CurtainR;
         match.trunk_1 = trunks[1]; match.trunk_2 = trunks[2]; match.trunk_3 = trunks[3];
         match.totalWindows = 3;
         match.timeOnAirMin = 2f;
         match.timeOnAirMax = 3.5f;
-        match.randomFriendsMode = true;
         match.hats = match.sunglasses = match.moustache = match.bowtie = match.diadem = match.nose = match.wig = true;
-        match.badFlash = match.badMonkey = true;
         match.totalWinners = 1;
         match.totalExtras = 1;
 
@@ -384,7 +372,6 @@ public static class Scenes
             s.multiplayer = mpObject;
             s.items_library = library;
             s.particles = s.gameObject.AddComponent<ParticleSystem>();
-            s.scoreParent = s.gameObject;
             s.monkey = Make($"p{player}scoreMonkey", s.gameObject, false);
             Animated("monkeyArt", s.monkey);
             s.message = Animated($"p{player}message", s.gameObject, false).gameObject;
@@ -402,8 +389,7 @@ public static class Scenes
 
             playerWindows[p] = new GameObject[match.totalWindows];
             for (int w = 0; w < match.totalWindows; w++)
-                playerWindows[p][w] = BuildPlayerWindow($"p{player}window{w}", screens[p], player, 40 + p * 10 + w, mpObject, s.gameObject);
-            s.windowMultiplayer = playerWindows[p][0].GetComponent<windowMultiplayer>();
+                playerWindows[p][w] = BuildPlayerWindow($"p{player}window{w}", screens[p], player, 40 + p * 10 + w, mpObject);
 
             var ready = Make($"ready{player}", mpView).AddComponent<WindowReadyMP>();
             ready.player = player;
@@ -430,7 +416,7 @@ public static class Scenes
         retry.viewcontroller = viewObject;
     }
 
-    static GameObject BuildPlayerWindow(string name, GameObject screen, int player, int mask, GameObject controller, GameObject scoreObject)
+    static GameObject BuildPlayerWindow(string name, GameObject screen, int player, int mask, GameObject controller)
     {
         var go = Make(name, screen);
         Tappable(go);
@@ -440,7 +426,6 @@ public static class Scenes
         w.multiplayercontroller = controller;
         w.player = player;
         w.maskNumber = mask;
-        w.score = scoreObject;
         w.feedback = Animated("feedback", go).gameObject;
         w.background = Animated("background", go).gameObject;
         w.friendParent = Make("friends", go);

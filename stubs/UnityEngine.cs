@@ -262,7 +262,6 @@ namespace UnityEngine
     public struct Color
     {
         public float r, g, b, a;
-        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
     }
 
     public struct Ray
@@ -274,7 +273,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public BoxCollider collider;
-        public float distance;
         public Transform transform => collider.transform;
     }
 
@@ -306,7 +304,7 @@ namespace UnityEngine
                     float distance = c.z - box.size.z / 2 - ray.origin.z;
                     if (Math.Abs(ray.origin.x - c.x) <= box.size.x / 2 && Math.Abs(ray.origin.y - c.y) <= box.size.y / 2
                         && distance >= 0 && distance <= maxDistance)
-                        hits.Add(new RaycastHit { collider = box, distance = distance });
+                        hits.Add(new RaycastHit { collider = box });
                 }
             }
             return hits.ToArray();

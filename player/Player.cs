@@ -71,8 +71,7 @@ public static class Player
         var target = all.FirstOrDefault(o => o.activeInHierarchy) ?? all.FirstOrDefault();
         if (target == null) { Console.WriteLine($"no object named {name}"); return false; }
         var receivers = target.GetComponents<MonoBehaviour>().Cast<object>().Append(target)
-            .Select(r => (r, m: r.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)))
-            .Where(x => x.m != null && x.m.GetParameters().Length <= 1).ToArray();
+            .Select(r => (r, m: Engine.FindMethod(r.GetType(), method))).Where(x => x.m != null).ToArray();
         if (receivers.Length == 0) { Console.WriteLine($"{name} has no method {method}"); return false; }
         foreach (var (receiver, m) in receivers)
         {

@@ -531,8 +531,7 @@ namespace UnityEngine
         /// <summary>Drops every object, call and coroutine, as before a fresh start.</summary>
         public static void Reset()
         {
-            foreach (var go in objects) go.destroyed = true;
-            objects.Clear(); pendingDestroys.Clear(); invokes.Clear(); coroutines.Clear();
+            UnloadAll();
             time = 0; Time.frameCount = 0; pendingScene = null;
             Input.SetTouches();
         }
@@ -648,8 +647,11 @@ namespace UnityEngine
 
         internal static void UnloadAll()
         {
-            foreach (var go in objects.ToArray()) go.destroyed = true;
-            foreach (var go in objects) foreach (var c in go.components) c.destroyed = true;
+            foreach (var go in objects)
+            {
+                go.destroyed = true;
+                foreach (var c in go.components) c.destroyed = true;
+            }
             objects.Clear(); invokes.Clear(); coroutines.Clear(); pendingDestroys.Clear();
         }
 

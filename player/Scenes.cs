@@ -93,7 +93,7 @@ public static class Scenes
         var prefabs = Make("prefabs", null, false);
         library = BuildLibrary(prefabs);
 
-        var cameraObject = Make("Main Camera");
+        var cameraObject = Make("MainCamera");
         cameraObject.tag = "MainCamera";
         cameraObject.transform.position = new Vector3(0, 0, -10);
         cameraObject.AddComponent<Camera>();

@@ -954,6 +954,8 @@ public class multiplayer : MonoBehaviour
             matchFinished = true;
             p1Ready = false;
             p2Ready = false;
+            p1Score.GetComponent<scoreMultiplayer>().Reset();
+            p2Score.GetComponent<scoreMultiplayer>().Reset();
 
             yield return new WaitForSeconds(2f);
 

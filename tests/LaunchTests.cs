@@ -95,7 +95,7 @@ public class LaunchTests : Play
         Saved(0);
         Start();
         OpenTrunk(1);
-        Send("Main Camera", "Shake");
+        Send("MainCamera", "Shake");
         Assert.Equal(1, Lines("[Handheld] Vibrate()"));
         Assert.True(Scenes.cameraShake.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Shake"));
         string friend = Windows()[0].friend + "(Clone)";

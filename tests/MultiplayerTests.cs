@@ -18,7 +18,7 @@ public class MultiplayerTests : Play
     }
 
     [Fact]
-    public void ReadyPlayersShareATargetThreeStarsFinishTheMatchAndTheRetryPopWorks()
+    public void ReadyPlayersShareATargetThreeStarsFinishTheMatchAndTheNextMatchesCanBeWon()
     {
         StartMatch();
         Assert.Equal(Seen("player 1").Split("target ")[1], Seen("player 2").Split("target ")[1]);
@@ -29,10 +29,16 @@ public class MultiplayerTests : Play
         Until(() => !Scenes.match.matchFinished && StarsOf(1) == 0, 10);
         Until(() => Seen("ready2") != "", 5);
 
+        Send("multiplayer", "PlayerReady", "1");
+        Send("multiplayer", "PlayerReady", "2");
+        TapRightUntil(() => StarsOf(2) == 1, 2);
+        TapRightUntil(() => Scenes.match.matchFinished, 2);
+        Until(() => !Scenes.match.matchFinished && Seen("ready2") != "", 10);
+
         Send("retryPop", "SetActive", "1");
         Send("retryPop", "retry");
         Assert.False(Scenes.retryPop.activeSelf);
-        Assert.True(Scenes.match.running);
+        TapRightUntil(() => StarsOf(1) == 1, 1);
         Send("retryPop", "SetActive", "1");
         Send("retryPop", "goToSplash");
         Assert.Equal("splash", Seen("view"));

@@ -58,7 +58,7 @@ public class WindowTutorial : MonoBehaviour {
 		soundTap.Play();
 		if(is_winner){
 
-			if(game_controller.currentLevel!=5 || game_controller.currentLevel != 9 ){
+			if(game_controller.currentLevel!=5 && game_controller.currentLevel != 9 ){
 				game_controller.winnerTouched();
 				feedback.GetComponent<Animator>().Play("window-OK");
 				soundWinner.Play();

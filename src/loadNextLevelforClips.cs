@@ -17,13 +17,15 @@ public class loadNextLevelforClips : MonoBehaviour
     private void Update()
     {
 
-        // Polled every frame. The scene switch starts only when the logo clip reports exactly
-        // frame 154.
+        // Polled every frame. The scene switch starts once the logo clip has reached frame 154,
+        // which a clip running at another rate than the game can skip or report on several
+        // frames; polling then stops, and the load coroutine runs on.
         uint cFrameToLoad = logo.GetComponent<GAFBakedMovieClip>().currentFrameNumber;
 
-        if (cFrameToLoad == 154)
+        if (cFrameToLoad >= 154)
         {
             StartCoroutine("load");
+            enabled = false;
         }
     }
 

@@ -59,7 +59,7 @@ public class messageBox : MonoBehaviour
         {
             message.text = messageFR[UnityEngine.Random.Range(0, messageFR.Length)];
         }
-        else if ((Application.systemLanguage == SystemLanguage.ChineseSimplified && !Application.isEditor) || flagZH)
+        else if (((Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.Chinese) && !Application.isEditor) || flagZH)
         {
             message.text = messageZH[UnityEngine.Random.Range(0, messageZH.Length)];
         }
@@ -151,7 +151,7 @@ public class messageBox : MonoBehaviour
         {
             message.text = "Attention au singe!";
         }
-        else if ((Application.systemLanguage == SystemLanguage.Chinese && !Application.isEditor) || flagZH)
+        else if (((Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.Chinese) && !Application.isEditor) || flagZH)
         {
             message.text = "注意猴子！";
         }
@@ -219,7 +219,7 @@ public class messageBox : MonoBehaviour
         {
             message.text = "Évitez de toucher Flash!";
         }
-        else if ((Application.systemLanguage == SystemLanguage.Chinese && !Application.isEditor) || flagZH)
+        else if (((Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.Chinese) && !Application.isEditor) || flagZH)
         {
             message.text = "小心别碰到闪电!";
         }

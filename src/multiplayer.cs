@@ -255,6 +255,7 @@ public class multiplayer : MonoBehaviour
             Invoke("ActivateAllWIndows", 1f);
 
             dressFinished = false;
+            running = true;
         }
     }
     void ActivateAllWIndows()
@@ -1010,6 +1011,8 @@ public class multiplayer : MonoBehaviour
             if (i < totalWindows)
             {
                 p1Windows[i].GetComponent<windowMultiplayer>().ResetWindow();
+                p1Windows[i].GetComponent<windowMultiplayer>().enabled = false;
+                p2Windows[i].GetComponent<windowMultiplayer>().ResetWindow();
                 p2Windows[i].GetComponent<windowMultiplayer>().enabled = false;
 
             }

@@ -270,8 +270,9 @@ public class score : MonoBehaviour
 
     /// <summary>
     /// This picks a random enabled category and a random piece within it. It repeats until the
-    /// result differs from the previous pick, so the same target is never shown twice in a row.
-    /// With no category enabled, itemList is empty and the index call throws.
+    /// result differs from the previous pick, so the same target is never shown twice in a row,
+    /// unless the enabled categories hold a single piece between them: that one is drawn once and
+    /// kept. With no category enabled, itemList is empty and the index call throws.
     /// </summary>
     private GameObject ChooseMidItem()
     {
@@ -284,7 +285,10 @@ public class score : MonoBehaviour
 
             oldMidItem = newMidItem;
 
-            while (oldMidItem == newMidItem)
+            int pieces = (hats ? hats_list.Count : 0) + (sunglasses ? sunglasses_list.Count : 0) + (moustache ? moustache_list.Count : 0)
+                + (bowtie ? bowtie_list.Count : 0) + (diadem ? diadem_list.Count : 0) + (nose ? nose_list.Count : 0) + (wig ? wig_list.Count : 0);
+
+            while (oldMidItem == newMidItem && (pieces > 1 || itemList.Count == 0))
             {
 
                 if (hats)
@@ -343,7 +347,8 @@ public class score : MonoBehaviour
 
             List<GameObject> itemList = new List<GameObject>();
             oldTopItem = newTopItem;
-            while (oldTopItem == newTopItem)
+            int pieces = (hats ? hats_list.Count : 0) + (diadem ? diadem_list.Count : 0) + (wig ? wig_list.Count : 0);
+            while (oldTopItem == newTopItem && (pieces > 1 || itemList.Count == 0))
             {
 
                 if (hats)
@@ -377,7 +382,8 @@ public class score : MonoBehaviour
         {
             List<GameObject> itemList = new List<GameObject>();
             oldLowItem = newLowItem;
-            while (oldLowItem == newLowItem)
+            int pieces = (sunglasses ? sunglasses_list.Count : 0) + (moustache ? moustache_list.Count : 0) + (bowtie ? bowtie_list.Count : 0) + (nose ? nose_list.Count : 0);
+            while (oldLowItem == newLowItem && (pieces > 1 || itemList.Count == 0))
             {
                 if (sunglasses)
                 {

@@ -73,7 +73,7 @@ public class touchinput : MonoBehaviour {
 		// fingers of the last touched frame are sent here once.
 		if (Input.touchCount==0&&started){
 			started = false;
-			foreach (int touch in touchesOld){
+			foreach (int touch in touchList){
 				if (touch<5&&recipientM[touch]){
 					recipientM[touch].SendMessage("OnTouchExit",55,SendMessageOptions.DontRequireReceiver);
 				}

@@ -178,7 +178,11 @@ public class windowAuto : MonoBehaviour {
 				windowfriend.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("waiting06")
 			) {
 				
-				hide();
+				// Once: a hide under way (isHidding, not held by stop_hiding) is left to run, since
+				// the character stays idle until delayHideFriend plays Show-down on the next frame.
+				if (!isHidding || stop_hiding) {
+					hide();
+				}
 
 			}
 			else if(windowfriend.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("hidden") ||
@@ -795,6 +799,7 @@ public class windowAuto : MonoBehaviour {
 
 			else {
 			this.enabled = false;
+			alreadyDestroyed = true;
 			}
 				
 		}

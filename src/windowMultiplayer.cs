@@ -114,8 +114,11 @@ public class windowMultiplayer : MonoBehaviour {
         windowfriend.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("waiting05") == true ||
         windowfriend.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("waiting06") == true){
 
-
-        hide();
+        // Once: a hide under way (isHidding, not held by stop_hiding) is left to run, since the
+        // character stays idle until delayHideFriend plays Show-down on the next frame.
+        if(!isHidding || stop_hiding){
+          hide();
+        }
 
       }else if(windowfriend.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("hidden") == true ||
         windowfriend.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Show-down") == true){

@@ -87,7 +87,7 @@ public class SinglePlayerTests : Play
     [Fact]
     public void TutorialsAtLevelsZeroFiveAndNineFinishAndAreSaved()
     {
-        Environment.SetEnvironmentVariable("LANG", "en_GB.UTF-8");
+        Environment.SetEnvironmentVariable("LANG", "zh_CN.UTF-8");
         Start();
         OpenTrunk(1);
         Assert.True(Game.is_tutorial);
@@ -95,7 +95,7 @@ public class SinglePlayerTests : Play
         Until(() => Game.currentLevel == 1 && !Game.is_tutorial, 10);
         Assert.Equal(1, SavedNow()["tut1_completed"]);
 
-        foreach (var (last, trunk, bad, warning) in new[] { (4, 1, "badMonkey", "Watch the monkey!"), (8, 2, "badFlash", "Avoid touching Flash!") })
+        foreach (var (last, trunk, bad, warning) in new[] { (4, 1, "badMonkey", "注意猴子！"), (8, 2, "badFlash", "小心别碰到闪电!") })
         {
             Saved(last, tutorials: 0);
             Start();

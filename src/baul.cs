@@ -68,8 +68,7 @@ public class baul : MonoBehaviour {
 
 		gamecontroller.GetComponent<gamecontroller> ().DisableTrunks ();
 
-		IEnumerator coroutine = gamecontroller.GetComponent<gamecontroller> ().changeWindowsTemplateSequence (global::gamecontroller.curtainActions.BAUL_CLICKED, 1.0f);
-		StartCoroutine (coroutine);
+		StartCoroutine (gamecontroller.GetComponent<gamecontroller> ().changeWindowsTemplateSequence (global::gamecontroller.curtainActions.BAUL_CLICKED, 1.0f));
 
 		// Resets to the chest's first level only after its range is completed (6, 12, exactly 16);
 		// otherwise the current level stays.

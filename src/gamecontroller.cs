@@ -552,16 +552,14 @@ public class gamecontroller : MonoBehaviour
             if (currentLevel == 7 || currentLevel == 13 || currentLevel >= 16)
             {
                 currentDress = 0;
-                IEnumerator tmp = this.changeWindowsTemplateSequence(curtainActions.GO_HOME, 3f);
-                StartCoroutine(tmp);
+                StartCoroutine(this.changeWindowsTemplateSequence(curtainActions.GO_HOME, 3f));
 
                 NativeReviewRequest.RequestReview();
             }
             else if (currentLevel == 3 || currentLevel == 4 || currentLevel == 12 || currentLevel == 15)
             {
                 currentDress = 0;
-                IEnumerator tmp = this.changeWindowsTemplateSequence(curtainActions.CHANGE_TEMPLATE, 3f);
-                StartCoroutine(tmp);
+                StartCoroutine(this.changeWindowsTemplateSequence(curtainActions.CHANGE_TEMPLATE, 3f));
             }
             else if (is_tutorial)
             {
@@ -1155,8 +1153,7 @@ public class gamecontroller : MonoBehaviour
     public void showCrossPromotion()
     {
 		if (lastLevelCompleted >= 13) {
-			IEnumerator promotion = crossPromotion.GetComponent<CrossPromotion> ().showCrossPromotion ();
-			StartCoroutine (promotion);
+			StartCoroutine (crossPromotion.GetComponent<CrossPromotion> ().showCrossPromotion ());
 		}
     }
 }

@@ -253,8 +253,7 @@ public class musicController : MonoBehaviour
         }
 
         source.Play();
-        IEnumerator PreviousVolumeCoroutine = PreviousMusicVolume(source.clip.length + offsetFinishTime, music, previousVolume);
-        StartCoroutine(PreviousVolumeCoroutine);
+        StartCoroutine(PreviousMusicVolume(source.clip.length + offsetFinishTime, music, previousVolume));
 
     }
 

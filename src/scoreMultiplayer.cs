@@ -308,8 +308,7 @@ public class scoreMultiplayer : MonoBehaviour
     public void ShowItemDelayed(float delay_time, bool reset_score, int player)
     {
         reset = reset_score;
-        IEnumerator ie = showItem(player, delay_time);
-        StartCoroutine(ie);
+        StartCoroutine(showItem(player, delay_time));
     }
 
     public void hideItem()

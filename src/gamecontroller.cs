@@ -529,9 +529,9 @@ public class gamecontroller : MonoBehaviour
             if (lastLevelCompleted < currentLevel)
             {
                 lastLevelCompleted++;
-                Dictionary<string, object> testEvent = new Dictionary<string, object>();
-                testEvent.Add("level", lastLevelCompleted);
-                Analytics.CustomEvent("lastLevelCompleted", testEvent);
+                Dictionary<string, object> eventData = new Dictionary<string, object>();
+                eventData.Add("level", lastLevelCompleted);
+                Analytics.CustomEvent("lastLevelCompleted", eventData);
             }
 
 			PlayerPrefs.SetInt ("lastLevelCompleted", lastLevelCompleted);

@@ -343,7 +343,7 @@ public class multiplayer : MonoBehaviour
     public GameObject RandomWindowFriend(int player)
     {
 
-        GameObject items = null;
+        GameObject friend = null;
 
         if (player == 1)
         {
@@ -369,30 +369,30 @@ public class multiplayer : MonoBehaviour
             if (trunk_2.unlocked && p1_monkey_visible == false)
             {
 
-                items = library.GetComponent<library>().badMonkey;
+                friend = library.GetComponent<library>().badMonkey;
                 p1_monkey_visible = true;
             }
 
-            if (trunk_3.unlocked && items == null && p1_flash_visible == false)
+            if (trunk_3.unlocked && friend == null && p1_flash_visible == false)
             {
 
-                items = library.GetComponent<library>().badFlash;
+                friend = library.GetComponent<library>().badFlash;
                 p1_flash_visible = true;
             }
 
-            if (items == null)
+            if (friend == null)
             {
 
                 // Throws if the pool is still empty after refilling, for example when every
                 // library friend is already in a window.
-                items = p1_friendsList[Random.Range(0, p1_friendsList.Count)];
+                friend = p1_friendsList[Random.Range(0, p1_friendsList.Count)];
 
 
             }
 
             // Also called for the monkey or flash object; removing an item that is not in the list
             // has no effect.
-            p1_friendsList.Remove(items);
+            p1_friendsList.Remove(friend);
 
         }
         else
@@ -414,29 +414,29 @@ public class multiplayer : MonoBehaviour
             if (trunk_2.unlocked && p2_monkey_visible == false)
             {
 
-                items = library.GetComponent<library>().badMonkey;
+                friend = library.GetComponent<library>().badMonkey;
                 p2_monkey_visible = true;
             }
 
-            if (trunk_3.unlocked && items == null && p2_flash_visible == false)
+            if (trunk_3.unlocked && friend == null && p2_flash_visible == false)
             {
 
-                items = library.GetComponent<library>().badFlash;
+                friend = library.GetComponent<library>().badFlash;
                 p2_flash_visible = true;
             }
 
-            if (items == null)
+            if (friend == null)
             {
 
-                items = p2_friendsList[Random.Range(0, p2_friendsList.Count)];
+                friend = p2_friendsList[Random.Range(0, p2_friendsList.Count)];
 
 
             }
 
-            p2_friendsList.Remove(items);
+            p2_friendsList.Remove(friend);
         }
 
-        return items;
+        return friend;
     }
 
     /// <summary>
@@ -722,21 +722,21 @@ public class multiplayer : MonoBehaviour
     /// </summary>
     public string randomWindows(int player)
     {
-        string move = "normal";
+        string type = "normal";
 
         if (player == 1)
         {
 
             if (totalWinners > currentWinners_p1)
             {
-                move = "winner";
+                type = "winner";
                 currentWinners_p1++;
             }
 
 
-            if (totalExtras > currentExtras_p1 && move == "normal")
+            if (totalExtras > currentExtras_p1 && type == "normal")
             {
-                move = "extra";
+                type = "extra";
                 currentExtras_p1++;
             }
 
@@ -747,19 +747,19 @@ public class multiplayer : MonoBehaviour
 
             if (totalWinners > currentWinners_p2)
             {
-                move = "winner";
+                type = "winner";
                 currentWinners_p2++;
             }
 
 
-            if (totalExtras > currentExtras_p2 && move == "normal")
+            if (totalExtras > currentExtras_p2 && type == "normal")
             {
-                move = "extra";
+                type = "extra";
                 currentExtras_p2++;
             }
         }
 
-        return move;
+        return type;
     }
 
     public void winnerHide(int player)

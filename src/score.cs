@@ -513,12 +513,12 @@ public class score : MonoBehaviour
 
     string GetCostumeName(GameObject costume)
     {
-        string getindex;
+        string costumeName;
         // The first 7 characters of the name are skipped and the "(Clone)" suffix Unity adds on
         // Instantiate is stripped. A name shorter than 7 characters throws.
-        getindex = costume.name.Substring(7);
-        getindex = getindex.Replace("(Clone)", string.Empty);
-        return getindex;
+        costumeName = costume.name.Substring(7);
+        costumeName = costumeName.Replace("(Clone)", string.Empty);
+        return costumeName;
     }
 
     void RemoveFromList(GameObject costumeObject) {

@@ -549,12 +549,12 @@ public class scoreMultiplayer : MonoBehaviour
 
     string GetCostumeName(GameObject costume)
     {
-        string getindex;
+        string costumeName;
         // The first 7 characters are skipped and the "(Clone)" suffix is removed. The name must be
         // at least 7 characters long.
-        getindex = costume.name.Substring(7);
-        getindex = getindex.Replace("(Clone)", string.Empty);
-        return getindex;
+        costumeName = costume.name.Substring(7);
+        costumeName = costumeName.Replace("(Clone)", string.Empty);
+        return costumeName;
     }
 
     void RemoveFromList(GameObject costumeObject)

@@ -420,11 +420,11 @@ public class windowAuto : MonoBehaviour {
         }
         else {
 
-			string ran;
+			string windowType;
 
-			ran = gamecontroller.GetComponent<gamecontroller> ().randomWindows();
+			windowType = gamecontroller.GetComponent<gamecontroller> ().randomWindows();
 
-			if (ran == "winner") {
+			if (windowType == "winner") {
 
 				if (forcedWinner) {
 
@@ -474,18 +474,18 @@ public class windowAuto : MonoBehaviour {
 						float ExtraWinnerRan = UnityEngine.Random.Range (0, 9);
 
 						if (ExtraWinnerRan <= 4) {
-							ran = "extra";
+							windowType = "extra";
 						} else {
-							ran = "normal";
+							windowType = "normal";
 						}
 
 					}else {
-							ran = "normal";
+							windowType = "normal";
 					}
 
 				}
 
-			if (ran == "extra") {
+			if (windowType == "extra") {
 
 				extra = true;
 
@@ -982,11 +982,11 @@ public class windowAuto : MonoBehaviour {
 
 	void randomFailAnim(){
 
-		int variantCorrect = UnityEngine.Random.Range(0, 3);
+		int failVariant = UnityEngine.Random.Range(0, 3);
 
 		if (windowfriend != null) {
 		
-			if(variantCorrect == 0){
+			if(failVariant == 0){
 				windowfriend.GetComponent<Animator>().Play ("fail-01");
 
 					if(windowThing != null){
@@ -1002,7 +1002,7 @@ public class windowAuto : MonoBehaviour {
 					}
 			}
 
-			if(variantCorrect == 1){
+			if(failVariant == 1){
 				windowfriend.GetComponent<Animator>().Play ("fail-02");
 
 					if(windowThing != null){
@@ -1018,7 +1018,7 @@ public class windowAuto : MonoBehaviour {
 					}
 			}
 
-			if(variantCorrect == 2){
+			if(failVariant == 2){
 				windowfriend.GetComponent<Animator>().Play ("fail-03");
 
 					if(windowThing != null){
